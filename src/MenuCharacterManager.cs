@@ -257,6 +257,10 @@ public class MenuCharacterManager : MonoBehaviour {
 
 	public void OnGetThisFreeButtonPressed(){
 		SoundManager.instance.PlaySound (5);
+		PlayerPrefs.SetInt ("Player1" + currentSelection.ToString (), 1);
+		PlayerPrefs.SetInt ("Player2" + currentSelection.ToString (), 1);
+		PlayerPrefs.Save ();
+		SetButtonStates ();
 	}
 
 }

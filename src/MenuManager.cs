@@ -97,5 +97,6 @@ public class MenuManager : MonoBehaviour {
 
 	IEnumerator ShowAdsAfterDelay(){
 		yield return new WaitForSeconds (1);
+		My_Ads.GetComponent<ShowAdOnStart> ().ShowAds ();
 	}
 }

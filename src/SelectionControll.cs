@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class SelectionControll : MonoBehaviour {
 	
@@ -80,5 +81,11 @@ public class SelectionControll : MonoBehaviour {
 		PlayerPrefs.SetString ("SelectionName","Ball");
 		PlayerPrefs.SetInt ("Selection",2);
 		PlayerPrefs.SetString ("Changed", "true");
+	}
+
+	public void OnPlayButtonPressed()
+	{
+		SoundManager.instance.PlaySound (5);
+		SceneManager.LoadScene ("SimpleGame");
 	}
 }
