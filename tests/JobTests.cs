@@ -232,7 +232,7 @@ public class JobTests
         Assert.StartsWith("Stadium", Find("Background").GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(Shown("RedPointer"));
         Assert.False(Shown("LeftPlay"));
-        Assert.Single(Enumerable.Range(10, 4).Where(Playing));
+        Assert.Single(Enumerable.Range(10, 4), Playing);
         Assert.False(game.game);
         Run("press 900");
         Assert.True(Playing(6));
