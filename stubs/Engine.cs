@@ -23,7 +23,6 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => Gone(a) || Gone(b) ? Gone(a) && Gone(b) : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !Gone(o);
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
