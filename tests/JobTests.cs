@@ -30,6 +30,7 @@ public class JobTests
     static float Velocity(string path) => Find(path).GetComponent<Rigidbody2D>().angularVelocity;
     static bool Playing(int sound) => SoundManager.instance.audioSources[sound].isPlaying;
     static int Coins => PlayerPrefs.GetInt("Coins");
+    static string Clock() => $"{Text("Minutes")} {Text("SecondsTens")} {Text("SecondsUnits")}";
     int Printed(string line) => output.ToString().Split('\n').Count(l => l.Trim() == line);
 
     // From the menu into a match of that mode, past the first tap.
@@ -357,21 +358,21 @@ public class JobTests
     public void Timer_CountsDownAndSellsMoreTimeOrLosesTheGame()
     {
         Match("SinglePlayer");
-        Assert.Equal("1 2 8", $"{Text("Minutes")} {Text("SecondsTens")} {Text("SecondsUnits")}");
+        Assert.Equal("1 2 8", Clock());
         Run("wait 89");
         Assert.True(Shown("TimeOver"));
         Assert.Equal(0, Time.timeScale);
-        Assert.Equal("0 0 0", $"{Text("Minutes")} {Text("SecondsTens")} {Text("SecondsUnits")}");
+        Assert.Equal("0 0 0", Clock());
         Run("click TimerGameController.OnTryPurchaseTimeFromCoins");
         Assert.True(Shown("TimeOver"));
         CoinManager.instance.AddCoinsNow(5);
         Run("click TimerGameController.OnTryPurchaseTimeFromCoins");
         Assert.False(Shown("TimeOver"));
         Assert.Equal(0, Coins);
-        Assert.Equal("0 4 9", $"{Text("Minutes")} {Text("SecondsTens")} {Text("SecondsUnits")}");
+        Assert.Equal("0 4 9", Clock());
         Run("wait 50", "click TimerGameController.Show_Ads");
         Assert.Equal(1, Printed("ad: shown"));
-        Assert.Equal("0 1 4", $"{Text("Minutes")} {Text("SecondsTens")} {Text("SecondsUnits")}");
+        Assert.Equal("0 1 4", Clock());
         Run("wait 15", "click TimerGameController.AdPlayUnSuccessful");
         Assert.False(Shown("TimeOver"));
         Assert.True(Shown("YouLose"));
@@ -432,7 +433,8 @@ public class JobTests
         (list.itemCount, list.columnCount) = (5, 2);
         grid.SetActive(true);
         Assert.Equal(-300, ((RectTransform)grid.transform).offsetMin.y);
-        Assert.Equal((-200f, -300f), (((RectTransform)Find("Grid item at (4,3)").transform).offsetMin.x, ((RectTransform)Find("Grid item at (4,3)").transform).offsetMin.y));
+        var corner = ((RectTransform)Find("Grid item at (4,3)").transform).offsetMin;
+        Assert.Equal((-200f, -300f), (corner.x, corner.y));
     }
 
     [Fact]
