@@ -39,8 +39,9 @@ public class RunAnimation : MonoBehaviour {
 			iTween.PunchScale (P1Btn.gameObject, new Vector3 (0.2f, 0.2f, 0.2f), 1.0f);
 			iTween.PunchScale (P2Btn.gameObject, new Vector3 (0.2f, 0.2f, 0.2f), 1.0f);
 		}
+		yield return new WaitForSeconds (1.0f);
 		StopCoroutine (RunAnim ());
-		// Starting a fresh RunAnim makes the pass repeat after another 0.01-second wait.
+		// Starting a fresh RunAnim makes the pass repeat once the one-second punch is over, after another 0.01-second wait.
 		StartCoroutine (RunAnim ());
 	}
 
