@@ -41,7 +41,7 @@ public class ScrollList_Script : MonoBehaviour {
 				j++;
 			}
 
-			GameObject newItem = GameObject.Instantiate (itemPrefab) as GameObject;
+			GameObject newItem = GameObject.Instantiate (itemPrefab);
 			newItem.name = gameObject.name + " item at (" + i + "," + j + ")";
 			newItem.transform.SetParent (gameObject.transform, false);
 
