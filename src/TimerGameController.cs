@@ -38,12 +38,12 @@ public class TimerGameController : MonoBehaviour
 
     void FormatTime()
     {
-        int hrs = Mathf.FloorToInt(totalTime/60);
-        int minForMinText = Mathf.FloorToInt(totalTime - hrs * 60);
+        int minutes = Mathf.FloorToInt(totalTime/60);
+        int seconds = Mathf.FloorToInt(totalTime - minutes * 60);
         
-        hourText.text = hrs.ToString();
-        minTensText.text = (minForMinText / 10).ToString();
-        minUnitsText.text = ((minForMinText - (minForMinText / 10 * 10))).ToString();
+        hourText.text = minutes.ToString();
+        minTensText.text = (seconds / 10).ToString();
+        minUnitsText.text = ((seconds - (seconds / 10 * 10))).ToString();
     }
 
 
