@@ -41,7 +41,7 @@ public class LocalGameManager : MonoBehaviour {
 
     bool startingNewTournament = true;
 
-    Vector3 gameObjectPosition;
+    Vector3 ballPosition;
 
 	void Awake()
 	{
@@ -96,12 +96,12 @@ public class LocalGameManager : MonoBehaviour {
 
     private void CheckIfGameOver()
     {
-        gameObjectPosition = footBall.transform.position;
+        ballPosition = footBall.transform.position;
         // Checks if the ball went inside right goal post
-        if (gameObjectPosition.x > groundLimit)
+        if (ballPosition.x > groundLimit)
         {
             // Checks if the ball is under the goal posts
-            if (gameObjectPosition.y < poalHeight)
+            if (ballPosition.y < poalHeight)
             {
                 SoundManager.instance.PlaySound(3);
                 winner = true;
@@ -149,10 +149,10 @@ public class LocalGameManager : MonoBehaviour {
             }
         }
         // Checks if the ball went inside left goal post
-        else if (gameObjectPosition.x < -groundLimit)
+        else if (ballPosition.x < -groundLimit)
         {
             // Checks if the ball is under the goal posts
-            if (gameObjectPosition.y < poalHeight)
+            if (ballPosition.y < poalHeight)
             {
                 SoundManager.instance.PlaySound(3);
                 winner = false;
