@@ -25,7 +25,7 @@ public class ClothingManager : MonoBehaviour {
 	{
 		int i = Mathf.FloorToInt (Random.Range (0.0f, 10.0f));
 		while (i == otherThan) {
-			i = Mathf.FloorToInt (Random.Range (0.0f, 10.0f));;
+			i = Mathf.FloorToInt (Random.Range (0.0f, 10.0f));
 		}
 		return i;
 	}
