@@ -1,4 +1,4 @@
-// One test for each job of shared/JOBS.md, then the rules they rest on, run through the example's
+// One test for each thing the game does, then the rules it rests on, run through the example's
 // scenes as the host runs them: from empty PlayerPrefs, MainMenu loaded, actions as the host reads them.
 using System;
 using System.IO;
@@ -9,12 +9,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     const string Next = "click MenuCharacterManager.NextCharacter";
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(output);
         PlayerPrefs.DeleteAll();
